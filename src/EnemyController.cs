@@ -123,6 +123,6 @@ public class EnemyController : MonoBehaviour
     private void Fire()
     {
 
-        GameController.hitedTime = Time.time;
+        mainGame.hitedtime = Time.time;
     }
 }

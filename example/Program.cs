@@ -1,12 +1,11 @@
-// The example host: does the engine's part. It builds the objects of the two scenes, with blank
-// placeholder art, and runs frames on commands read from standard input.
+// The example host: builds the two scenes, with blank placeholder art, and runs frames on commands.
 using System;
 using System.Linq;
 using UnityEngine;
 
 public static class Program
 {
-    public static GameObject enemy;
+    public static EnemyController enemy;
 
     public static void Main()
     {
@@ -24,9 +23,6 @@ public static class Program
         Engine.Load(level);
     }
 
-    /// <summary>
-    /// Runs one command (click X Y, key NAME, player X Z, wait S) and prints the status line.
-    /// </summary>
     public static void Run(string command)
     {
         var words = command.Split(' ');
@@ -52,16 +48,13 @@ public static class Program
         var status = $"t={Time.time:F2} level={Application.loadedLevel} health={Global.playerHealth:F2} drew=[{string.Join(" ", GUI.drawn)}]";
         if (Application.loadedLevel == 1)
         {
-            var controller = enemy.GetComponent<EnemyController>();
-            status += $" enemy={enemy.transform.position} facing={enemy.transform.rotation * new Vector3(0, 0, 1)} flame={(controller.flame.activeSelf ? "on" : "off")} clip={enemy.GetComponent<Animation>().playing} zoom={Global.isZoom} fire={Global.isFire}";
+            status += $" enemy={enemy.transform.position} facing={enemy.transform.rotation * new Vector3(0, 0, 1)} flame={enemy.flame.activeSelf} clip={enemy.animation.playing} zoom={Global.isZoom} fire={Global.isFire}";
         }
         Console.WriteLine(status);
     }
 
-    private static GUISkin Skin(params string[] styles)
-    {
-        return new GUISkin { customStyles = styles.Select(name => new GUIStyle { name = name }).ToArray() };
-    }
+    private static GUISkin Skin(params string[] styles) =>
+        new GUISkin { customStyles = styles.Select(name => new GUIStyle { name = name }).ToArray() };
 
     private static void Level0()
     {
@@ -76,27 +69,24 @@ public static class Program
         var player = new GameObject("Player") { tag = "Player" };
         player.AddComponent<Collider>();
         new GameObject("enemySound") { tag = "enemySound" }.AddComponent<AudioSource>();
-
-        enemy = new GameObject("Enemy");
-        enemy.transform.position = new Vector3(0, 0, 30);
-        enemy.AddComponent<Rigidbody>();
-        enemy.AddComponent<Animation>();
-        enemy.AddComponent<Status>();
-        var flame = new GameObject("flame");
-        flame.SetActive(false);
-        var patrol = enemy.AddComponent<PatrolBehavior>();
+        var body = new GameObject("Enemy");
+        body.transform.position = new Vector3(0, 0, 30);
+        body.AddComponent<Rigidbody>();
+        body.AddComponent<Animation>();
+        body.AddComponent<Status>();
+        var patrol = body.AddComponent<PatrolBehavior>();
         patrol.waypoints = new[] { new Vector3(-5, 0, 30), new Vector3(5, 0, 30) };
         patrol.animWalk = new AnimationClip { name = "walk" };
-        var controller = enemy.AddComponent<EnemyController>();
-        controller.animIdle = new AnimationClip { name = "idle" };
-        controller.animFire = new AnimationClip { name = "fire" };
-        controller.patrolBehavior = patrol;
-        controller.flame = flame;
-
+        enemy = body.AddComponent<EnemyController>();
+        enemy.animIdle = new AnimationClip { name = "idle" };
+        enemy.animFire = new AnimationClip { name = "fire" };
+        enemy.patrolBehavior = patrol;
+        enemy.flame = new GameObject("flame");
+        enemy.flame.SetActive(false);
         var screen = new GameObject("HUD").AddComponent<mainGame>();
         screen.Playerhited = new Texture2D { name = "Playerhited" };
         screen.skin = Skin("0", "1", "2", "3", "zoom", "fire", "6");
         new GameObject("Sounds").AddComponent<GameSoundManager>().clips = new[] { new AudioClip { name = "fire" }, new AudioClip { name = "hit" } };
-        player.AddComponent<IgnoreCollider>().otherCollider = enemy.AddComponent<Collider>();
+        player.AddComponent<IgnoreCollider>().otherCollider = body.AddComponent<Collider>();
     }
 }

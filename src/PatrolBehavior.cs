@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// While enabled, walks its object between its waypoints, back to the first after the last, and
-/// plays its clip.
+/// Walks its object between its waypoints, back to the first after the last, and plays its clip.
 /// </summary>
 public class PatrolBehavior : MonoBehaviour
 {

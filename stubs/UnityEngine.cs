@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine: only the members that src/, example/ and tests/ call, and the
-// engine's frame loop, which the host drives one frame at a time.
+// Stand-in for the Unity engine: the members that src/, example/ and tests/ call, and its loop.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -51,15 +50,8 @@ public struct Quaternion
     public static Vector3 operator *(Quaternion rotation, Vector3 point) => N.Vector3.Transform(point, rotation.value);
 }
 
-public struct Rect
+public struct Rect(float x, float y, float width, float height)
 {
-    public float x, y, width, height;
-
-    public Rect(float x, float y, float width, float height)
-    {
-        this.x = x; this.y = y; this.width = width; this.height = height;
-    }
-
     public bool Contains(Vector3 point) => point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
 }
 
@@ -86,7 +78,6 @@ public class GameObject : Object
     public string tag;
     public readonly Transform transform;
     internal readonly List<Component> components = new();
-    private bool active = true;
 
     public GameObject(string name)
     {
@@ -96,12 +87,9 @@ public class GameObject : Object
     }
 
     public AudioSource audio => GetComponent<AudioSource>();
-    public bool activeSelf => active;
+    public bool activeSelf { get; private set; } = true;
 
-    public void SetActive(bool value)
-    {
-        active = value;
-    }
+    public void SetActive(bool value) => activeSelf = value;
 
     public T AddComponent<T>() where T : Component, new()
     {
@@ -142,30 +130,15 @@ public class Collider : Component { }
 
 public class AudioSource : Component
 {
-    public bool isPlaying;
-
-    public void Play()
-    {
-        isPlaying = true;
-        Console.WriteLine(gameObject.name + " plays");
-    }
-
-    public void Stop()
-    {
-        isPlaying = false;
-    }
+    public void Play() => Console.WriteLine(gameObject.name + " plays");
+    public void Stop() => Console.WriteLine(gameObject.name + " stops");
 }
 
 public class Animation : Component
 {
     public string playing;
 
-    public void Play(string animation, PlayMode mode)
-    {
-        playing = animation;
-    }
-
-    public bool IsPlaying(string name) => playing == name;
+    public void Play(string animation, PlayMode mode) => playing = animation;
 }
 
 public class Behaviour : Component
@@ -277,8 +250,6 @@ public static class Engine
         }
     }
 
-    private static void Call(MonoBehaviour behaviour, string message)
-    {
+    private static void Call(MonoBehaviour behaviour, string message) =>
         behaviour.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(behaviour, null);
-    }
 }

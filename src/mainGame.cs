@@ -73,9 +73,8 @@ public class mainGame : MonoBehaviour {
      
     }
 
-    // GUI.Button is true only on the release event, so isZoom is set for one OnGUI pass and reset
-    // on the next event.
-    if (GUI.Button(new Rect(Screen.width * 0.8f, Screen.height * 0.4f, Screen.width * 0.18f, Screen.height * 0.2f), "",skin.customStyles[4])) 
+    // GUI.RepeatButton is true while the button is held, so isZoom stays set as long as it is held.
+    if (GUI.RepeatButton(new Rect(Screen.width * 0.8f, Screen.height * 0.4f, Screen.width * 0.18f, Screen.height * 0.2f), "",skin.customStyles[4])) 
         {
           Global.isZoom = true;
         }
@@ -85,9 +84,8 @@ public class mainGame : MonoBehaviour {
             Global.isZoom = false;
         }
 
-    // Fire follows the same one-event pattern as zoom, and Update below also writes isFire each
-    // frame, so whichever runs last in a frame wins.
-    if (GUI.Button(new Rect(Screen.width * 0.8f, Screen.height * 0.8f, Screen.width * 0.18f, Screen.height * 0.2f), "",skin.customStyles[5])) 
+    // Fire, like zoom, stays set while its button is held.
+    if (GUI.RepeatButton(new Rect(Screen.width * 0.8f, Screen.height * 0.8f, Screen.width * 0.18f, Screen.height * 0.2f), "",skin.customStyles[5])) 
         {
          Global.isFire = true;
         }
@@ -102,14 +100,13 @@ public class mainGame : MonoBehaviour {
     
      void Update()
      {    
-        // Holding N keeps isFire true each frame; releasing it forces false, overriding the
-        // on-screen fire button.
+        // Holding N keeps isFire true each frame; releasing it sets it false.
         if(Input.GetKey(KeyCode.N))
         {
             print("B");
              Global.isFire =true;
         }
-        else
+        else if (Input.GetKeyUp(KeyCode.N))
         {
              Global.isFire = false;
         }

@@ -166,10 +166,11 @@ public static class Screen
 
 public static class Input
 {
-    internal static KeyCode? key;
+    internal static KeyCode? key, last;
 
     public static bool GetKey(KeyCode code) => key == code;
     public static bool GetKeyDown(KeyCode code) => key == code;
+    public static bool GetKeyUp(KeyCode code) => last == code && key != code;
 }
 
 public static class GUI
@@ -184,6 +185,9 @@ public static class GUI
         drawn.Add(style.name);
         return click.HasValue && position.Contains(click.Value);
     }
+
+    // One OnGUI pass a frame: a click is a press held for that frame.
+    public static bool RepeatButton(Rect position, string text, GUIStyle style) => Button(position, text, style);
 }
 
 public static class Application
@@ -225,7 +229,7 @@ public static class Engine
 
     public static void Frame(KeyCode? key = null, Vector3? click = null)
     {
-        Input.key = key;
+        (Input.last, Input.key) = (Input.key, key);
         GUI.click = click;
         GUI.drawn.Clear();
         var behaviours = scene.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();

@@ -139,7 +139,7 @@ public class JobTests
         Run("click 712 432");
         Assert.True(Global.isFire);
         Run("wait 0.02");
-        Assert.False(Probe.fire);
+        Assert.True(Probe.fire);
         Assert.Contains("B\n", Run("key N"));
         Assert.True(Probe.fire);
     }

@@ -14,7 +14,7 @@ public class Probe : MonoBehaviour
     private void Update() => fire = Global.isFire;
 }
 
-// A test a job of ../shared/jobs.md, on the example's levels.
+// The game's jobs, on the example's levels.
 public class JobTests
 {
     private static string Drawn => string.Join(" ", GUI.drawn);
@@ -40,14 +40,14 @@ public class JobTests
     }
 
     [Fact]
-    public void M1_AdOnStart()
+    public void AdOnStart()
     {
         Start(0);
         Assert.StartsWith("ad loaded\nad shown\nad loaded\n", Run("wait 0.02"));
     }
 
     [Fact]
-    public void M2_PlayLoadsTheGame()
+    public void PlayLoadsTheGame()
     {
         Start(0);
         Run("click 560 254");
@@ -56,14 +56,14 @@ public class JobTests
     }
 
     [Fact]
-    public void M3_RateOpensTheStorePage()
+    public void RateOpensTheStorePage()
     {
         Start(0);
         Assert.Contains("open https://play.google.com/store/apps/details?id=com.example.game&hl=en", Run("click 560 370"));
     }
 
     [Fact]
-    public void M4_EscapeOpensTheExitDialog()
+    public void EscapeOpensTheExitDialog()
     {
         Start(0);
         Run("key Escape");
@@ -73,7 +73,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M5_QuitEndsTheProgram()
+    public void QuitEndsTheProgram()
     {
         Start(0);
         Run("key Escape");
@@ -82,7 +82,7 @@ public class JobTests
     }
 
     [Fact]
-    public void M6_CancelClosesTheDialog()
+    public void CancelClosesTheDialog()
     {
         Start(0);
         Run("key Escape");
@@ -92,7 +92,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G1_HitOverlayForHalfASecond()
+    public void HitOverlayForHalfASecond()
     {
         Start(1);
         Run("wait 0.02");
@@ -105,7 +105,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G2_Panels()
+    public void Panels()
     {
         Start(1);
         Global.isSucess = true;
@@ -122,7 +122,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G3_ZoomForThePassClicked()
+    public void ZoomForThePassClicked()
     {
         Start(1);
         Run("click 712 240");
@@ -132,7 +132,7 @@ public class JobTests
     }
 
     [Fact]
-    public void G4_FireButtonAndKeyN()
+    public void FireButtonAndKeyN()
     {
         Start(1);
         new GameObject("probe").AddComponent<Probe>();
@@ -145,7 +145,7 @@ public class JobTests
     }
 
     [Fact]
-    public void E1_AttackInRange()
+    public void AttackInRange()
     {
         var enemy = Start(1);
         GameObject.FindGameObjectWithTag("Player").transform.position = new Vector3(0, 10, 15);
@@ -158,7 +158,7 @@ public class JobTests
     }
 
     [Fact]
-    public void E2_FireEveryFiveSeconds()
+    public void FireEveryFiveSeconds()
     {
         Start(1);
         Run("player 0 15");
@@ -170,7 +170,7 @@ public class JobTests
     }
 
     [Fact]
-    public void E3_OutOfRangePatrols()
+    public void OutOfRangePatrols()
     {
         var enemy = Start(1);
         Run("player 0 15");
@@ -188,7 +188,7 @@ public class JobTests
     }
 
     [Fact]
-    public void E4_HeldStill()
+    public void HeldStill()
     {
         for (int state = 0; state < 5; state++)
         {
@@ -205,7 +205,7 @@ public class JobTests
     }
 
     [Fact]
-    public void S1_SoundLookup()
+    public void SoundLookup()
     {
         typeof(GameSoundManager).GetField("_clips", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Assert.Null(GameSoundManager.GetClip("fire"));
@@ -218,7 +218,7 @@ public class JobTests
     }
 
     [Fact]
-    public void C1_IgnoreCollisionAtStart()
+    public void IgnoreCollisionAtStart()
     {
         var enemy = Start(1);
         Run("wait 0.02");

@@ -39,7 +39,7 @@ public static class Program
                 Engine.Frame();
                 break;
             case "wait":
-                for (int frames = (int)MathF.Round(float.Parse(words[1]) * 60); frames > 0 && Engine.running; frames--)
+                for (int frames = (int)MathF.Round(float.Parse(words[1]) / Time.deltaTime); frames > 0 && Engine.running; frames--)
                 {
                     Engine.Frame();
                 }

@@ -10,11 +10,6 @@ public class GameSoundManager : MonoBehaviour {
     private static Dictionary<string, AudioClip> _clips;
     public AudioClip[] clips;
 
-    public GameSoundManager()
-    {
-	
-	}
-	
 	private void Awake () {
         _clips = new Dictionary<string, AudioClip>();
         for (int i = 0; i < this.clips.Length; i++)
